@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Interop;
+
+namespace Weather.Client.Views;
+
+/// <summary>
+/// HomePageView.xaml 的交互逻辑
+/// </summary>
+public partial class HomePageView : Window
+{
+    public HomePageView()
+    {
+        // Loads the XAML; this window is the shell App resolves.
+        InitializeComponent();
+    }
+}
