@@ -4,17 +4,21 @@ using System.Windows;
 using Prism.Ioc;
 using Weather.Client.Profiles;
 using Weather.Client.Sections;
-using Weather.Client.Stores;
 using Weather.Client.Utils;
-using Weather.Client.Views;
+using Weather.Client.ViewModel;
 
 namespace Weather.Client;
 
 public partial class App : Prism.Unity.PrismApplication
 {
+    /// <summary>
+    /// The view models' locator, registered in the container by ViewModelProfile.
+    /// </summary>
+    public static ViewModelLocator Locator => ((App)Current).Container.Resolve<ViewModelLocator>();
+
     protected override Window CreateShell()
     {
-        return this.Container.Resolve<HomePageView>();
+        return this.Container.Resolve<MainWindow>();
     }
 
     protected override void OnStartup(StartupEventArgs e)

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Weather.Client.Utility;
 using Weather.Client.View;
+using Weather.Client.Views;
 
 using FactoryControl;
 using GalaSoft.MvvmLight.Messaging;
@@ -20,7 +21,7 @@ namespace Weather.Client
         #region 定义
 
         private InfoControl info;
-        private More more;
+        private AboutUsView more;
         private Grid grid;
         #endregion
 
@@ -74,7 +75,7 @@ namespace Weather.Client
         {
             Dispatcher.Invoke(() =>
             {
-                // Info starts collapsed in Loaded and is shown only once data arrives.
+                // Info starts hidden in Loaded and is shown only once data arrives.
                 info.Visibility = Visibility.Visible;
                 loading.Visibility = Visibility.Collapsed;
                 mainGrid.Opacity = 1;
@@ -97,14 +98,18 @@ namespace Weather.Client
                 // The 40-pixel top margin leaves room for the menu bar drawn above it.
                 info.Margin = new Thickness(0, 40, 0, 0);
                 infoGrid.Children.Add(info);
-                info.Visibility = Visibility.Collapsed;
+                // Hidden, not collapsed, so its lists are laid out and have their panels when
+                // InfoControl's Loaded handler looks for them.
+                info.Visibility = Visibility.Hidden;
                 // Preview fires while tunnelling, so any click on the info closes the search box
                 // even if a child handles the click.
                 info.PreviewMouseDown += Info_MouseDown;
-                more = new More();
+                more = new AboutUsView();
                 // The menu stays hidden until the first data or error message shows it.
                 menuPanel.Visibility = Visibility.Collapsed;
             }, DispatcherPriority.Loaded);
+            // The first weather, for the city HFHelper.GetLocation found at start.
+            App.Locator.Main.GetLocationFromIPExcuted();
         }
 
         private void Info_MouseDown(object sender, MouseButtonEventArgs e)

@@ -48,6 +48,14 @@ namespace Weather.Client.Utility
                 return lang;
             }
         }
+        /// <summary>
+        /// Addresses of the city lookup, the weather API and the IP location service. The
+        /// environment variables WEATHER_GEO_API, WEATHER_API and WEATHER_IP_API point them
+        /// elsewhere, such as at the stand-in stubs/WeatherApi.
+        /// </summary>
+        private static string GeoApi => Environment.GetEnvironmentVariable("WEATHER_GEO_API") ?? "https://geoapi.heweather.net";
+        private static string WeatherApi => Environment.GetEnvironmentVariable("WEATHER_API") ?? "https://devapi.heweather.net";
+        private static string IpApi => Environment.GetEnvironmentVariable("WEATHER_IP_API") ?? "http://ip-api.com";
         private static string[] keys = new string[]
         {
             "YOUR_HEWEATHER_KEY_1",
@@ -86,7 +94,7 @@ namespace Weather.Client.Utility
             {
                 // Asks for at most four matches. A reply whose code isn't "200" yields an empty
                 // list.
-                var json = GetResponseContent($"https://geoapi.heweather.net/v2/city/lookup?location={name}&key={GetKey}&number=4&lang={Language}");
+                var json = GetResponseContent($"{GeoApi}/v2/city/lookup?location={name}&key={GetKey}&number=4&lang={Language}");
                 if (!string.IsNullOrWhiteSpace(json))
                 {
                     var cityModel = JsonConvert.DeserializeObject<CityModel>(json);
@@ -118,7 +126,7 @@ namespace Weather.Client.Utility
             try
             {
                 //查询所在城市
-                var json = GetResponseContent($"http://ip-api.com/json/?lang={Lang}");
+                var json = GetResponseContent($"{IpApi}/json/?lang={Lang}");
                 if (!string.IsNullOrWhiteSpace(json))
                 {
                     //进行转换
@@ -163,7 +171,7 @@ namespace Weather.Client.Utility
                 // the "lon,lat" pair. The comma is replaced with a dot.
                 string lonStr = lon.ToString().Replace(",", ".");
                 string latStr = lat.ToString().Replace(",", ".");
-                var json = GetResponseContent($"https://devapi.heweather.net/v7/weather/now?location={lonStr},{latStr}&key={GetKey}&lang={Language}&unit={unit}");
+                var json = GetResponseContent($"{WeatherApi}/v7/weather/now?location={lonStr},{latStr}&key={GetKey}&lang={Language}&unit={unit}");
                 if (!string.IsNullOrWhiteSpace(json))
                 {
                     var nowInfo = JsonConvert.DeserializeObject<NowInfoModel>(json);
@@ -194,7 +202,7 @@ namespace Weather.Client.Utility
             {
                 string lonStr = lon.ToString().Replace(",", ".");
                 string latStr = lat.ToString().Replace(",", ".");
-                var json = GetResponseContent($"https://devapi.heweather.net/v7/weather/24h?location={lonStr},{latStr}&key={GetKey}&lang={Language}&unit={unit}");
+                var json = GetResponseContent($"{WeatherApi}/v7/weather/24h?location={lonStr},{latStr}&key={GetKey}&lang={Language}&unit={unit}");
                 if (!string.IsNullOrWhiteSpace(json))
                 {
                     var hourlyInfo = JsonConvert.DeserializeObject<HourlyInfoModel>(json);
@@ -224,7 +232,7 @@ namespace Weather.Client.Utility
             {
                 string lonStr = lon.ToString().Replace(",", ".");
                 string latStr = lat.ToString().Replace(",", ".");
-                var json = GetResponseContent($"https://devapi.heweather.net/v7/weather/7d?location={lonStr},{latStr}&key={GetKey}&lang={language}&unit={unit}");
+                var json = GetResponseContent($"{WeatherApi}/v7/weather/7d?location={lonStr},{latStr}&key={GetKey}&lang={Language}&unit={unit}");
                 if (!string.IsNullOrWhiteSpace(json))
                 {
                     var dailyInfo = JsonConvert.DeserializeObject<DailyInfoModel>(json);

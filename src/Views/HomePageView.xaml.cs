@@ -10,7 +10,7 @@ public partial class HomePageView : Window
 {
     public HomePageView()
     {
-        // Loads the XAML; this window is the shell App resolves.
+        // Loads the XAML. App resolves MainWindow as its shell, so this window stays unused.
         InitializeComponent();
     }
 }
