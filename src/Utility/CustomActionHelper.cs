@@ -50,12 +50,12 @@ namespace Weather.Client.Utility
                 {
                     if (lastDateTime.AddMilliseconds(800) < DateTime.Now)
                     {
-                        CustomAction?.Invoke(_city);
                         isAction = false;
-                        isCheck = false;
+                        CustomAction?.Invoke(_city);
                     }
                     Thread.Sleep(400);
                 }
+                isCheck = false;
             });
         }
     }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Weather.Client.Utility
@@ -118,26 +119,30 @@ namespace Weather.Client.Utility
         /// </summary>
         public static Root Root = null;
         /// <summary>
-        /// Fills the static Root from ip-api.com. An empty or failed reply starts another attempt
-        /// at once, so this returns only after Root is set.
+        /// Fills the static Root from ip-api.com. An empty or failed reply is tried again a second
+        /// later, so this returns only after Root is set.
         /// </summary>
         public static void GetLocation()
         {
-            try
+            while (true)
             {
-                //查询所在城市
-                var json = GetResponseContent($"{IpApi}/json/?lang={Lang}");
-                if (!string.IsNullOrWhiteSpace(json))
+                try
                 {
-                    //进行转换
-                    Root = JsonConvert.DeserializeObject<Root>(json);
+                    //查询所在城市
+                    var json = GetResponseContent($"{IpApi}/json/?lang={Lang}");
+                    if (!string.IsNullOrWhiteSpace(json))
+                    {
+                        //进行转换
+                        Root = JsonConvert.DeserializeObject<Root>(json);
+                    }
                 }
+                catch (Exception)
+                {
+                }
+                if (Root != null)
+                    return;
+                Thread.Sleep(1000);
             }
-            catch (Exception)
-            {
-            }
-            if (Root == null)
-                GetLocation();
         }
         private static string SettingFile
         {

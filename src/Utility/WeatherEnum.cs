@@ -123,6 +123,7 @@ namespace Weather.Client.Utility
         Heavy_Rain = 307,
 
         [WeatherAttribute(308)]
+        [Icon(311)]
         [BackImage(317)]
         Extreme_Rain = 308,
 

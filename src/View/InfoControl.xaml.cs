@@ -37,8 +37,9 @@ namespace Weather.Client.View
 
         private void Chart_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
-            // The wheel is raised again as a bubbling MouseWheel from the chart itself, with the
-            // chart as source.
+            // The wheel is marked handled and raised again as a bubbling MouseWheel from the chart
+            // itself, with the chart as source, so the chart's ancestors get it once.
+            e.Handled = true;
             MouseWheelEventArgs eventArg = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
             eventArg.RoutedEvent = MouseWheelEvent;
             eventArg.Source = sender; 
@@ -266,8 +267,10 @@ namespace Weather.Client.View
             Chart.Visibility = Visibility.Visible;
             listHourly.Visibility = Visibility.Hidden;
             // The chart transform is attached to the chart's first FrameworkElement descendant
-            // each time the toggle is checked, then reset to offset 0.
+            // each time the toggle is checked, then reset to offset 0 with its index and buttons.
             FindVisualChild<FrameworkElement>(Chart).RenderTransform = translateChart;
+            indexChart = 0;
+            GetInfoExcuted(null);
             RenderAnimation(0, translateChart, 10);
         }
 
@@ -275,6 +278,8 @@ namespace Weather.Client.View
         {
             Chart.Visibility = Visibility.Hidden;
             listHourly.Visibility = Visibility.Visible;
+            indexHourly = 0;
+            GetInfoExcuted(null);
             RenderAnimation(0, translateHourly, 10);
         }
     }

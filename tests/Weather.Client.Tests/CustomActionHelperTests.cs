@@ -23,4 +23,22 @@ public class CustomActionHelperTests
 
         Assert.Equal(new[] { "London" }, calls);
     }
+
+    [Fact]
+    public void An_add_while_the_action_runs_is_acted_on_after_it()
+    {
+        var helper = new CustomActionHelper();
+        var calls = new ConcurrentQueue<string>();
+        helper.CustomAction += city =>
+        {
+            calls.Enqueue(city);
+            if (city == "Lon")
+                helper.Add("London");
+        };
+
+        helper.Add("Lon");
+        SpinWait.SpinUntil(() => calls.Count == 2, 5000);
+
+        Assert.Equal(new[] { "Lon", "London" }, calls);
+    }
 }

@@ -1,5 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Weather.Client.Utility;
@@ -75,5 +79,37 @@ public class HFHelperTests : IClassFixture<WeatherApiFixture>
 
         Assert.Equal("London", HFHelper.Root.city);
         Assert.Equal(51.51, HFHelper.Root.lat);
+    }
+
+    [Fact]
+    public void Start_tries_an_empty_location_reply_again_a_second_later()
+    {
+        var address = Environment.GetEnvironmentVariable("WEATHER_IP_API");
+        var empty = new TcpListener(IPAddress.Loopback, 0);
+        empty.Start();
+        var tries = 0;
+        // A location service whose replies have no content.
+        Task.Factory.StartNew(() =>
+        {
+            while (true)
+            {
+                using var client = empty.AcceptTcpClient();
+                client.GetStream().Read(new byte[4096], 0, 4096);
+                client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
+                Interlocked.Increment(ref tries);
+            }
+        }, TaskCreationOptions.LongRunning);
+        Environment.SetEnvironmentVariable("WEATHER_IP_API", $"http://{empty.LocalEndpoint}");
+        HFHelper.Root = null;
+        var start = new Thread(HFHelper.GetLocation);
+        start.Start();
+        Thread.Sleep(2500);
+        Environment.SetEnvironmentVariable("WEATHER_IP_API", address);
+
+        Assert.True(start.Join(5000));
+        empty.Stop();
+        // One try a second, so at most three in the 2.5 s before the service answers.
+        Assert.InRange(tries, 1, 3);
+        Assert.Equal("London", HFHelper.Root.city);
     }
 }
