@@ -122,7 +122,7 @@ namespace Weather.Client
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void txtSearchVideo_KeyDown(object sender, KeyEventArgs e)
+        private void txtSearch_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return)
             {
