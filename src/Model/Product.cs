@@ -9,7 +9,7 @@ namespace Weather.Client.Model
     {
         public string Title { get; set; }
         public string Description { get; set; }
-        public string StoreAddresss { get; set; }
+        public string StoreAddress { get; set; }
         public ImageSource Image { get; set; }
     }
 }

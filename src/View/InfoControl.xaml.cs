@@ -117,16 +117,16 @@ namespace Weather.Client.View
 
         private void MainWindow_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            double with = this.ActualWidth;
-            double dailyWith = dailyCanvas.ActualWidth;
-            double hourlyWith = hourlyCanvas.ActualWidth;
+            double width = this.ActualWidth;
+            double dailyWidth = dailyCanvas.ActualWidth;
+            double hourlyWidth = hourlyCanvas.ActualWidth;
             // The cast truncates the width before the integer division, so 650 px gives 3 cards.
             // These counts keep their default of 3 until the main window first resizes.
-            hourlyCount = (int)hourlyWith / 200;
-            dailyCount = (int)dailyWith / 200;
+            hourlyCount = (int)hourlyWidth / 200;
+            dailyCount = (int)dailyWidth / 200;
             // At 1460 px or wider the daily arrows are hidden, and the strip snaps back to its
             // start in 10 ms.
-            if (with >= 1460)
+            if (width >= 1460)
             {
                 this.btnDailyLeftMove.Visibility = Visibility.Hidden;
                 this.btnDailyRightMove.Visibility = Visibility.Hidden;

@@ -402,10 +402,10 @@ namespace Weather.Client.ViewModel
                     {
                         // The lookup runs off the UI thread, and a new collection is swapped in on
                         // the dispatcher. The request asks for at most four matches.
-                        var cityes = HFHelper.GetCityName(SearchKey).Result;
+                        var cities = HFHelper.GetCityName(SearchKey).Result;
                         System.Windows.Application.Current.Dispatcher.Invoke(() =>
                         {
-                            Locations = new ObservableCollection<LocationItem>(cityes);
+                            Locations = new ObservableCollection<LocationItem>(cities);
                         });
                     });
                 });

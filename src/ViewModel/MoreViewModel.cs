@@ -59,7 +59,7 @@ namespace Weather.Client.ViewModel
         private void OpenOtherProductCommandExcuted(Product obj)
         {
             // Opens the product's link with the shell's default handler for it.
-            System.Diagnostics.Process.Start(obj.StoreAddresss);
+            System.Diagnostics.Process.Start(obj.StoreAddress);
         }
         #endregion
 
@@ -93,7 +93,7 @@ namespace Weather.Client.ViewModel
                 {
                     Title = productInformation.DisplayName,
                     Description = productInformation.Description,
-                    StoreAddresss = item.ProductHyperLink,
+                    StoreAddress = item.ProductHyperLink,
                     Image = item.ThumbBitmapSource
                 });
             }
