@@ -27,7 +27,7 @@ namespace Weather.Client.Utility
                 {
                     // Reduces the system language to a code the weather API accepts; anything not
                     // in langArray becomes "en". The result is cached after the first read.
-                    language = LanguageHelper.GetLanguage(LanguageHelper.Getlanguage);
+                    language = LanguageHelper.GetLanguage(LanguageHelper.CultureName);
                     //和风支持的语言
                     if (!langArray.Contains(language))
                         language = "en";
@@ -45,7 +45,7 @@ namespace Weather.Client.Utility
             get
             {
                 if (string.IsNullOrWhiteSpace(lang))
-                    lang = LanguageHelper.Getlanguage;
+                    lang = LanguageHelper.CultureName;
                 return lang;
             }
         }

@@ -7,7 +7,7 @@ namespace Weather.Client.Utility
         /// <summary>
         /// 当前界面语言的区域码，如 "zh-CN"
         /// </summary>
-        public static string Getlanguage => CultureInfo.CurrentUICulture.Name;
+        public static string CultureName => CultureInfo.CurrentUICulture.Name;
 
         /// <summary>
         /// Reduces a culture name to its language code: "zh-CN" becomes "zh" and "fil-PH" "fil".

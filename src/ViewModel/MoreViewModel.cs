@@ -69,7 +69,7 @@ namespace Weather.Client.ViewModel
             //初始化其他应用商店
             var productModels = JsonConvert.DeserializeObject<List<ProductModel>>(Properties.Resources.Products);
             // This language code drives both the title and the product text below.
-            string lang = LanguageHelper.GetLanguage(LanguageHelper.Getlanguage);
+            string lang = LanguageHelper.GetLanguage(LanguageHelper.CultureName);
             TitleModel = ProductService.GetTitleModel(lang);
 
             var langs = new List<string>() { "zh-CN", "ja-JP", "ko-KR", "ru-RU", "fr-FR", "de-DE", "th-TH", "vi-VN", "es-ES", "pt-PT", "en-US" };
