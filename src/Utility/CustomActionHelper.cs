@@ -35,7 +35,7 @@ namespace Weather.Client.Utility
             lastDateTime = DateTime.Now;
             if (!isCheck)
             {
-                isCheck = !isCheck;
+                isCheck = true;
                 CheckTime();
             }
         }

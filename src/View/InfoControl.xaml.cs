@@ -50,7 +50,7 @@ namespace Weather.Client.View
         {
             // The messenger callback may arrive off the UI thread, so button state is set through
             // the dispatcher, synchronously.
-            this.Dispatcher.Invoke(new Action(() =>
+            this.Dispatcher.Invoke(() =>
                   {
                       this.btnDailyLeftMove.IsEnabled = indexDaily > 0;
                       this.btnDailyRightMove.IsEnabled = indexDaily < App.Locator.Main.DailyItems.Count - 1;
@@ -69,8 +69,7 @@ namespace Weather.Client.View
                           // enabled while indexHourly + hourlyCount < Count - 1.
                           this.btnHourlyRight.IsEnabled = indexHourly < (App.Locator.Main.HourlyItems.Count - 1) && indexHourly + hourlyCount<App.Locator.Main.HourlyItems.Count - 1;
                       }
-                  })
-           );
+                  });
         }
 
 

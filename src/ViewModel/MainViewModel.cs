@@ -203,7 +203,7 @@ namespace Weather.Client.ViewModel
         {
             // Hooks UpdateSearchLocations to the shared helper, so a keyword passed to that helper
             // clears the results once it settles on a blank value.
-            customActionHelper.CustomAction += new Action<string>(UpdateSearchLocations);
+            customActionHelper.CustomAction += UpdateSearchLocations;
         }
         /// <summary>
         /// 获取当前设备IP所在城市
@@ -289,7 +289,7 @@ namespace Weather.Client.ViewModel
                     if (now != null && hourlys != null && dailys != null)
                     {
                         var imagePath = WeatherInfoExtend.GetImageSource<BackImageAttribute>(int.Parse(now.icon));
-                        System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+                        System.Windows.Application.Current.Dispatcher.Invoke(() =>
                         {
                             // Root takes the chosen item's name, country and coordinates, so
                             // RefreshCommand later fetches the same place.
@@ -316,7 +316,7 @@ namespace Weather.Client.ViewModel
                                 if (DateTime.TryParse(item.fxTime, out DateTime date))
                                     Labels.Add(date.ToString("HH:mm"));
                             }
-                        }));
+                        });
                     }
                     Messenger.Default.Send<object>(null, TokenHelper.GetInfo_Token);
                 }
@@ -339,7 +339,7 @@ namespace Weather.Client.ViewModel
             for (int i = 0; i < dailys.Count; i++)
             {
                 var item = dailys[i];
-                item.IsSelected = i == 0 ? true : false;
+                item.IsSelected = i == 0;
                 items.Add(item);
             }
 
