@@ -71,9 +71,8 @@ namespace Weather.Client.Utility
         {
             get
             {
-                // Picks one key at random for each request. random.Next(3) yields 0 to 2, so the
-                // array needs at least three entries.
-                return keys[random.Next(3)];
+                // Picks one key at random for each request.
+                return keys[random.Next(keys.Length)];
             }
         }
         /// <summary>
